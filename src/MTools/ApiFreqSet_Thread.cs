@@ -41,7 +41,7 @@ namespace MTools
                 volFreqDic["effi_pll"] = freq;
                 volFreqDic["effi_volt"] = vol;
                 // The same frequency/voltage body is sent to every endpoint, including reboot.
-                ACmdRet.jCmdRet setRlt = HttpUtil.HttpManagerAPI(url, LitGitJson.JsonMapper.ToJson(volFreqDic));
+                ACmdRet.jCmdRet setRlt = HttpUtil.HttpManagerAPI(url, LitJson.JsonMapper.ToJson(volFreqDic));
 
                 // A null reply throws here and is reported through the catch below as "错误：" with
                 // the message.

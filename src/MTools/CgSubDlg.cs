@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using LitGitJson;
+using LitJson;
 using MTools.ApiCmdRet;
 using HttpTest;
 

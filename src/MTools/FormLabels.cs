@@ -1,5 +1,5 @@
 using HttpTest;
-using LitGitJson;
+using LitJson;
 using MTools.ApiCmdRet;
 using MTools.Properties;
 using System;

@@ -178,11 +178,11 @@ namespace MTools
                 // The reply is parsed first with the smaller shape, which has no Boards. This way
                 // a reply with success false still gives up uptime, bin and the set values below.
                 // The full shape is parsed only when success is true.
-                FreqVoltageJsonFalse jsonfalse= LitGitJson.JsonMapper.ToObject<FreqVoltageJsonFalse>(jsonStr);
+                FreqVoltageJsonFalse jsonfalse= LitJson.JsonMapper.ToObject<FreqVoltageJsonFalse>(jsonStr);
 
                 if (jsonfalse.success == true)
                 {
-                    jsonTrue = LitGitJson.JsonMapper.ToObject<FreqVoltageJsonTrue>(jsonStr);
+                    jsonTrue = LitJson.JsonMapper.ToObject<FreqVoltageJsonTrue>(jsonStr);
 
                     dataGV.Rows[rowIndex].Cells["col_HashNum"].Value = jsonTrue.Boards.Length;
 
@@ -325,7 +325,7 @@ namespace MTools
                 // then.
                 try
                 {
-                    setRlt = HttpUtil.HttpManagerAPI(setFreqVolurl, LitGitJson.JsonMapper.ToJson(volFreqDic));
+                    setRlt = HttpUtil.HttpManagerAPI(setFreqVolurl, LitJson.JsonMapper.ToJson(volFreqDic));
                 }
                 catch
                 {

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using MTools.configure;
-using MTools.configure.Conf;
+using static MTools.configure.Conf;
 
 namespace MTools.ClassComm
 {

@@ -53,7 +53,7 @@ namespace MTools.EthApi
         {
             // Unlike the other readers, this returns the whole reply, so callers can check code
             // and msg themselves.
-            return LitGitJson.JsonMapper.ToObject<ApiEthDetail>(jString);
+            return LitJson.JsonMapper.ToObject<ApiEthDetail>(jString);
         }
     }
 }

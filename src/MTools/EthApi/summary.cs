@@ -57,7 +57,7 @@ namespace MTools.EthApi
             ApiEthSmy apiEthSmy = new ApiEthSmy();
             // Only data.summary is returned. Code and msg are not looked at, so the caller has to
             // tell a failed reply from an empty list.
-            apiEthSmy = LitGitJson.JsonMapper.ToObject<ApiEthSmy>(jString);
+            apiEthSmy = LitJson.JsonMapper.ToObject<ApiEthSmy>(jString);
             return apiEthSmy.data.summary;
         }
 
