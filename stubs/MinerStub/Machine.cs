@@ -33,7 +33,7 @@ namespace MinerStub
         public DateTime started = DateTime.Now;
         public Dictionary<string, string> settings = new Dictionary<string, string>();
         public List<string> log = new List<string>();
-        private readonly List<KeyValuePair<long, double[]>> samples = new List<KeyValuePair<long, double[]>>();
+        public List<KeyValuePair<long, double[]>> samples = new List<KeyValuePair<long, double[]>>();
         private HttpListener listener;
 
         public static List<Machine> Load(string json)
