@@ -47,7 +47,9 @@ namespace MTools
         {
             FormLabels oFrmLable = new FormLabels(urlList, strApi, varList);
             oFrmLable.StartPosition = FormStartPosition.CenterParent;
-            oFrmLable.ShowDialog(thisForm);
+            // With no devices the dialog has already closed itself, and a closed form can't be shown.
+            if (!oFrmLable.IsDisposed)
+                oFrmLable.ShowDialog(thisForm);
         }
 
         private void StartLables(List<Dictionary<string, object>> devList)

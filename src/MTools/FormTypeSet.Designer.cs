@@ -45,7 +45,6 @@ namespace MTools {
 			this.dataGV_TypeSet.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 						| System.Windows.Forms.AnchorStyles.Left)
 						| System.Windows.Forms.AnchorStyles.Right)));
-			this.dataGV_TypeSet.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.DisplayedCells;
 			this.dataGV_TypeSet.BackgroundColor = System.Drawing.SystemColors.Control;
 			dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
 			dataGridViewCellStyle2.BackColor = System.Drawing.Color.White;
@@ -60,6 +59,8 @@ namespace MTools {
             this.col_model,
             this.col_username,
             this.col_password});
+			// Set after the columns: Mono's grid fails sizing columns that are still being added.
+			this.dataGV_TypeSet.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.DisplayedCells;
 			this.dataGV_TypeSet.Location = new System.Drawing.Point(12, 50);
 			this.dataGV_TypeSet.Name = "dataGV_TypeSet";
 			dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;

@@ -39,10 +39,11 @@ namespace MTools.Tests
         }
 
         /// <summary>
-        /// Runs the action; every message box shown meanwhile is answered with the given result and
-        /// its text is returned. onTick sees each other open form and may close it.
+        /// Runs the action, then pumps until at least `expect` message boxes have been shown; every
+        /// message box is answered with the given result and its text is returned. onTick sees each
+        /// other open form and may close it.
         /// </summary>
-        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK, Action<Form> onTick = null)
+        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK, Action<Form> onTick = null, int expect = 0)
         {
             List<string> texts = new List<string>();
             Stopwatch watch = Stopwatch.StartNew();
@@ -70,6 +71,7 @@ namespace MTools.Tests
                 };
                 timer.Start();
                 action();
+                PumpUntil(() => texts.Count >= expect, 30000);
             }
             return texts;
         }
