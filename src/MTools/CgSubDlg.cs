@@ -75,10 +75,10 @@ namespace MTools
 
         private DateTime timestamp2time(long unixTimeStamp)
         {
-            // The Unix epoch is shifted into local time once, and the raw seconds are added to it.
-            // A stamp of 60 gives one minute past the local epoch.
-            System.DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            DateTime toNow = dtStart.AddSeconds(unixTimeStamp);
+            // The raw seconds are added to the Unix epoch in UTC, and the moment is then shown in
+            // local time with the offset in force at that moment, daylight saving included.
+            System.DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            DateTime toNow = dtStart.AddSeconds(unixTimeStamp).ToLocalTime();
             return toNow;
         }
 

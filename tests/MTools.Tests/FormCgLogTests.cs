@@ -77,19 +77,23 @@ namespace MTools.Tests
         [Fact]
         public void CurveHasOneSeriesPerBoardPlusTotalAndFollowsTheMouse()
         {
+            // A summer stamp in a zone with daylight saving, whose offset then is not the epoch's.
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Europe/Berlin");
+            TimeZoneInfo.ClearCachedData();
             using (Miners miners = new Miners())
             using (FormVolFreq main = new FormVolFreq(new List<string> { miners[0].address }))
             using (FormCgLog form = Open(main, miners[0].address))
             {
-                long hourAgo = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3600;
-                miners[0].samples.Insert(0, new KeyValuePair<long, double[]>(hourAgo, new[] { 12345678.0, 20000000.0 }));
+                long summer = new DateTimeOffset(2026, 7, 1, 12, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds();
+                miners[0].samples.Insert(0, new KeyValuePair<long, double[]>(summer, new[] { 12345678.0, 20000000.0 }));
                 Ui.Find<Button>(form, "btn_getStats").PerformClick();
 
                 Chart chart = Ui.Find<Chart>(form, "chart_HashStats");
                 Assert.Equal(new[] { "board0", "board1", "Total" }, chart.Series.Select(s => s.Name));
                 Assert.Equal(new[] { 12.35, 38.0 }, chart.Series[0].Points.Select(p => p.YValues[0]));
                 Assert.Equal(new[] { 32.35, 75.0 }, chart.Series[2].Points.Select(p => p.YValues[0]));
-                Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(hourAgo).LocalDateTime.ToOADate(), chart.Series[1].Points[0].XValue, 6);
+                Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(summer).LocalDateTime.ToOADate(), chart.Series[1].Points[0].XValue, 6);
 
                 AxisScaleView view = chart.ChartAreas[0].AxisX.ScaleView;
                 double whole = view.ViewMaximum - view.ViewMinimum;
@@ -103,6 +107,8 @@ namespace MTools.Tests
                 Assert.InRange(under, view.ViewMinimum, view.ViewMaximum);
                 Assert.Equal(DateTime.FromOADate(under).ToString("MM/dd-HH:mm") + " ", Ui.Find<TextBox>(form, "tbox_stats").Text);
             }
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
         }
 
         [Fact]
