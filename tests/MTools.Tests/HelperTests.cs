@@ -103,6 +103,13 @@ namespace MTools.Tests
             string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs"));
             Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             Assert.Equal("hello mining", tools.cmd.run("echo hello mining").Trim());
+
+            // Much text on standard error must not stall the command.
+            string output = null;
+            Thread run = new Thread(() => output = tools.cmd.run("seq 1 30000 >/dev/stderr & echo after")) { IsBackground = true };
+            run.Start();
+            Assert.True(run.Join(15000), "cmd.run stalled");
+            Assert.Equal("after", output.Trim());
         }
     }
 }

@@ -32,6 +32,7 @@ namespace MTools.tools
             // /c runs the one command and then ends the shell, so no exit is appended here.
             p.StartInfo.Arguments = "/c " + command;
             p.Start();
+            p.BeginErrorReadLine();
             string sResult = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             p.Close();
@@ -43,6 +44,9 @@ namespace MTools.tools
         {
             Process p = init();
             p.Start();
+            // Standard error is redirected too; it is read and dropped in the background, so a
+            // command that writes much of it can't fill the pipe and stall.
+            p.BeginErrorReadLine();
             // The appended &exit makes the shell quit after the command, which lets ReadToEnd
             // below reach the end of the stream.
             p.StandardInput.WriteLine(command + "&exit");
@@ -70,6 +74,7 @@ namespace MTools.tools
                 p.StartInfo.RedirectStandardOutput = true;
                 p.StartInfo.RedirectStandardError = true;
                 p.Start();
+                p.BeginErrorReadLine();
                 p.StandardInput.WriteLine(command + "&exit");
                 p.StandardInput.AutoFlush = true;
                 //获取cmd窗口的输出信息
