@@ -26,18 +26,17 @@ namespace MTools.ClassDataGridView
                 for (int i = 0; i < dataG.RowCount; i++)
                 {
                     Dictionary<string, object> rowDic = new Dictionary<string, object>();
-                    // This cast throws if selCol is empty or missing. The catch then ends the loop
-                    // and the rows gathered so far are returned.
-                    bool selT = (bool)getCellValue(dataG.Rows[i], "selCol"); 
+                    // A row whose selCol is empty or missing counts as not ticked.
+                    bool selT = getCellValue(dataG.Rows[i], "selCol") as bool? == true; 
                     if (!selT)
                     {
                         continue;
                     }
                     for (int j = 0; j < needColumnName.Count; j++)
                     {
-                        // A column name listed twice makes Add throw and ends the loop the same
-                        // way. A column named "index" would clash with the key added below.
-                        rowDic.Add(needColumnName[j], getCellValue(dataG.Rows[i], needColumnName[j]));
+                        // A column name listed twice is read once. A column named "index" would
+                        // clash with the key added below.
+                        rowDic[needColumnName[j]] = getCellValue(dataG.Rows[i], needColumnName[j]);
                     }
                     rowDic.Add("index", i);
                     result.Add(rowDic);
@@ -55,11 +54,10 @@ namespace MTools.ClassDataGridView
             List<string> result = new List<string>();
             try
             {
-                // Every row is read, ticked or not. An empty col_ip cell throws in ToString and
-                // cuts the list short at that row.
+                // Every row is read, ticked or not. An empty col_ip cell gives an empty string.
                 for (int i = 0; i < dataG.RowCount; i++)
                 {
-                    result.Add(getCellValue(dataG.Rows[i], "col_ip").ToString());
+                    result.Add(Convert.ToString(getCellValue(dataG.Rows[i], "col_ip")));
                 }
             }
             catch (Exception ex)

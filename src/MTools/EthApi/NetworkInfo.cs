@@ -39,7 +39,7 @@ namespace MTools.EthApi
         {
             NetworkInfo.strNetwork objNetwork = new NetworkInfo.strNetwork();
             NetworkInfo.Data objJR = LitJson.JsonMapper.ToObject<NetworkInfo.Data>(jString); ;
-            if (objJR == null)
+            if (objJR == null || objJR.data == null || objJR.data.network == null)
                 return null;
             string dString = objJR.data.network;
             // For example, "NETWORKTYPE=a\nGATEWAY=b" sets type to "a" and gw to "b". A trailing

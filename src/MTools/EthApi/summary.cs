@@ -55,10 +55,10 @@ namespace MTools.EthApi
         {
             Data sSummary = new Data();
             ApiEthSmy apiEthSmy = new ApiEthSmy();
-            // Only data.summary is returned. Code and msg are not looked at, so the caller has to
-            // tell a failed reply from an empty list.
+            // Only data.summary is returned. Code and msg are not looked at; a reply without data
+            // gives null, so the caller can tell a failed reply from an empty list.
             apiEthSmy = LitJson.JsonMapper.ToObject<ApiEthSmy>(jString);
-            return apiEthSmy.data.summary;
+            return apiEthSmy.data?.summary;
         }
 
     }
