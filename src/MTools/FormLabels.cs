@@ -47,18 +47,17 @@ namespace MTools
         {
             FormLabels oFrmLable = new FormLabels(urlList, strApi, varList);
             oFrmLable.StartPosition = FormStartPosition.CenterParent;
-            // With no devices the dialog has already closed itself, and a closed form can't be shown.
-            if (!oFrmLable.IsDisposed)
-                oFrmLable.ShowDialog(thisForm);
+            oFrmLable.ShowDialog(thisForm);
         }
 
         private void StartLables(List<Dictionary<string, object>> devList)
         {
-            // An empty or null selection only shows the warning and closes; nothing is sent.
+            // An empty or null selection only shows the warning and closes as soon as it is
+            // loaded, so that it can still be shown; nothing is sent.
             if (devList == null || devList.Count == 0)
             {
                 MessageBox.Show("没有选择IP");
-                Close();
+                Load += delegate { Close(); };
                 return;
             }
             this.panelLabels.Controls.Clear();
@@ -91,19 +90,27 @@ namespace MTools
 
             foreach (labelsCtrlsStruct lablCtrl in labelsControlsList)
             {
-                Thread thrDo = new Thread(doLabel_thread);
-                thrDo.IsBackground = true;
-                thrDo.Start(lablCtrl);
-                // Once the dialog's handle is gone, no further devices are sent to.
+                // Once the dialog's handle is gone, no further devices are sent to. "running" is
+                // shown before the request starts, so that it never hides a quick result.
                 if (this.IsHandleCreated)
                 {
-                    this.Invoke((EventHandler)delegate (object sender, EventArgs e) 
-                    { lablCtrl.labl.Text = "running"; });
+                    try
+                    {
+                        this.Invoke((EventHandler)delegate (object sender, EventArgs e) 
+                        { lablCtrl.labl.Text = "running"; });
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        return;
+                    }
                 }
                 else
                 {
                     return;
                 }
+                Thread thrDo = new Thread(doLabel_thread);
+                thrDo.IsBackground = true;
+                thrDo.Start(lablCtrl);
                 // Starts are staggered by 100 ms, so with 10 devices the last request starts about
                 // 0.9 s after the first.
                 Thread.Sleep(100);
@@ -132,11 +139,18 @@ namespace MTools
             {
                 strResult = "OK";
             }
-            // If the dialog has closed, the result is dropped rather than shown.
+            // If the dialog has closed, even while this call is made, the result is dropped rather
+            // than shown.
             if (this.IsHandleCreated)
             {
-                this.Invoke((EventHandler)delegate (object sender, EventArgs e) 
-                { oCtrls.labl.Text = strResult; });
+                try
+                {
+                    this.Invoke((EventHandler)delegate (object sender, EventArgs e) 
+                    { oCtrls.labl.Text = strResult; });
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
 
         }
@@ -159,12 +173,18 @@ namespace MTools
             labl_stauts.Font = new Font("微软雅黑", 9.75f);
             labl_stauts.Size = new Size(80, 26);
             // The labels are built on the worker thread but may only be added to the panel on the
-            // UI thread.
-            this.Invoke((EventHandler)delegate (object sender, EventArgs e) 
+            // UI thread. Once the dialog has closed they are not added.
+            try
             {
-                panelLabels.Controls.Add(labl_ip);
-                panelLabels.Controls.Add(labl_stauts);
-            });
+                this.Invoke((EventHandler)delegate (object sender, EventArgs e) 
+                {
+                    panelLabels.Controls.Add(labl_ip);
+                    panelLabels.Controls.Add(labl_stauts);
+                });
+            }
+            catch (InvalidOperationException)
+            {
+            }
 
             labelCtrl.id = text;
             labelCtrl.labl = labl_stauts;

@@ -23,12 +23,13 @@ namespace MTools {
 		}
 
 		/// <summary>
-		/// With no devices, the form reports it and closes before any thread starts.
+		/// With no devices, the form reports it and closes as soon as it is loaded, before any
+		/// thread starts.
 		/// </summary>
 		private void StartUpgrade(List<Dictionary<string, string>> devList) {
 			if (devList == null || devList.Count == 0) {
 				MessageBox.Show("没有选择IP");
-				this.Close();
+				this.Load += delegate { this.Close(); };
 				return;
 			}
 			this.panelUpgrade.Controls.Clear();
@@ -60,14 +61,18 @@ namespace MTools {
 
 			this.updateBusy = true;
 
-			// Uploads run one at a time. The next one starts only when this device's label no
-			// longer reads "uploading".
+			// Uploads run one at a time. The label reads "uploading" before the upload starts, and
+			// the next one starts only when this device's label no longer reads so.
 			foreach (upCtrlsStruct upCtrl in this.upControlsList) {
+				if (!this.IsHandleCreated) return;
+				try {
+					this.Invoke((EventHandler)delegate { upCtrl.labl.Text = "uploading"; });
+				} catch (InvalidOperationException) {
+					return;
+				}
 				Thread thrd_Upload = new Thread(upload_thread);
 				thrd_Upload.IsBackground = true;
 				thrd_Upload.Start(upCtrl);
-				if (!this.IsHandleCreated) return;
-				this.Invoke((EventHandler)delegate { upCtrl.labl.Text = "uploading"; });
 				while (upCtrl.labl.Text == "uploading") {
 					Thread.Sleep(100);
 				}
@@ -80,7 +85,11 @@ namespace MTools {
 			}
 			this.updateBusy = false;
 			if(this.IsHandleCreated)
-				this.Invoke((EventHandler)delegate { MessageBox.Show("升级完成"); });
+				try {
+					this.Invoke((EventHandler)delegate { MessageBox.Show("升级完成"); });
+				} catch (InvalidOperationException) {
+					// The form closed between the check and the call.
+				}
 		}
 
 		private void upload_thread(object upCtrlsArg) {
@@ -116,11 +125,15 @@ namespace MTools {
 			labl_stauts.Location = new System.Drawing.Point(x + 150 + 100 + 10, y);
 			labl_stauts.Font = new System.Drawing.Font("微软雅黑", 9.75F);
 			labl_stauts.Size = new System.Drawing.Size(80, 26);
-			this.Invoke( (EventHandler)delegate {
-				panelUp.Controls.Add(labl_ip);
-				panelUp.Controls.Add(labl_stauts);
-				panelUp.Controls.Add(pbar);
-			});
+			// Once the form has closed, the controls are not added.
+			try {
+				this.Invoke( (EventHandler)delegate {
+					panelUp.Controls.Add(labl_ip);
+					panelUp.Controls.Add(labl_stauts);
+					panelUp.Controls.Add(pbar);
+				});
+			} catch (InvalidOperationException) {
+			}
 			retCtrls.ipaddr = text;
 			retCtrls.pgBar = pbar;
 			retCtrls.labl = labl_stauts;

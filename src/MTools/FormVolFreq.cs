@@ -143,11 +143,18 @@ namespace MTools
                 }
 
                 // Grid cells may only be changed on the UI thread, so the result is passed through
-                // Invoke. Invoke blocks this worker until ModifyRow has finished.
-                this.Invoke(new EventHandler(delegate
+                // Invoke. Invoke blocks this worker until ModifyRow has finished. Once the window
+                // has closed, the result is dropped.
+                try
                 {
-                    ModifyRow(dataGV_VolFreq,str_json, rowindex);
-                }));
+                    this.Invoke(new EventHandler(delegate
+                    {
+                        ModifyRow(dataGV_VolFreq,str_json, rowindex);
+                    }));
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
 

@@ -62,8 +62,8 @@ namespace MTools.Tests
                 form.Close();
             }
             FormUpgrade empty = null;
-            Assert.Equal(new[] { "没有选择IP" }, Ui.Answer(() => empty = new FormUpgrade(new List<Dictionary<string, string>>(), "/api/upgrade")));
-            Assert.True(empty.IsDisposed);
+            Assert.Equal(new[] { "没有选择IP" }, Ui.Answer(() => (empty = new FormUpgrade(new List<Dictionary<string, string>>(), "/api/upgrade")).ShowDialog()));
+            Assert.False(empty.Visible);
         }
 
         [Fact]
