@@ -16,8 +16,7 @@ namespace MTools.EthApi
                 return "";
             // Surrounding whitespace is trimmed. A null reply or a nonzero code gives an empty
             // string instead.
-            string sString = sKey.data.Trim();
-            return sString;
+            return sKey.data.Trim();
         }
     }
 }

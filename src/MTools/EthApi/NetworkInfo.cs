@@ -38,7 +38,7 @@ namespace MTools.EthApi
         public static NetworkInfo.strNetwork jsonToObj(string jString)
         {
             NetworkInfo.strNetwork objNetwork = new NetworkInfo.strNetwork();
-            NetworkInfo.Data objJR = LitJson.JsonMapper.ToObject<NetworkInfo.Data>(jString); ;
+            NetworkInfo.Data objJR = LitJson.JsonMapper.ToObject<NetworkInfo.Data>(jString);
             if (objJR == null || objJR.data == null || objJR.data.network == null)
                 return null;
             string dString = objJR.data.network;

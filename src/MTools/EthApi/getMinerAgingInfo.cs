@@ -10,8 +10,7 @@ namespace MTools.EthApi
         {
             // Only the data part of the reply is returned. The code and msg fields are mapped but
             // nothing here checks them.
-            Key sKey = new Key();
-            sKey = LitJson.JsonMapper.ToObject<Key>(jString);
+            Key sKey = LitJson.JsonMapper.ToObject<Key>(jString);
             return sKey.data;
         }
 

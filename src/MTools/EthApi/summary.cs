@@ -53,11 +53,9 @@ namespace MTools.EthApi
        /// <returns>类型为 <see cref="Summary"/> 的类</returns>
         public static List<Key> jsonToObj(string jString)
         {
-            Data sSummary = new Data();
-            ApiEthSmy apiEthSmy = new ApiEthSmy();
             // Only data.summary is returned. Code and msg are not looked at; a reply without data
             // gives null, so the caller can tell a failed reply from an empty list.
-            apiEthSmy = LitJson.JsonMapper.ToObject<ApiEthSmy>(jString);
+            ApiEthSmy apiEthSmy = LitJson.JsonMapper.ToObject<ApiEthSmy>(jString);
             return apiEthSmy.data?.summary;
         }
 
