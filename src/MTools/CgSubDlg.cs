@@ -7,8 +7,6 @@ using LitJson;
 using MTools.ApiCmdRet;
 using HttpTest;
 
-using System.Runtime.InteropServices;
-
 namespace MTools
 {
     public class FormCgLog : Form
@@ -78,14 +76,12 @@ namespace MTools
             // The raw seconds are added to the Unix epoch in UTC, and the moment is then shown in
             // local time with the offset in force at that moment, daylight saving included.
             System.DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            DateTime toNow = dtStart.AddSeconds(unixTimeStamp).ToLocalTime();
-            return toNow;
+            return dtStart.AddSeconds(unixTimeStamp).ToLocalTime();
         }
 
         private void getCgLog(string ipAddr)
         {
             string ret = string.Empty;
-            string status = string.Empty;
             // The timeout argument of 5 is passed to HttpUtil.HttpGet unchanged. Any failure,
             // including a missing logs field, shows the same message and leaves the previous log
             // text in place.
@@ -107,7 +103,7 @@ namespace MTools
 
         private void updateHashStats(string ipAddr)
         {
-            JsonData ret_hs = new JsonData();
+            JsonData ret_hs;
             bool test = false;
             if (!test)
             {
@@ -125,7 +121,7 @@ namespace MTools
                     return;
                 }
 
-                ApiCmdRet.ACmdRet.jCmdRet jRet = new MTools.ApiCmdRet.ACmdRet.jCmdRet();
+                ApiCmdRet.ACmdRet.jCmdRet jRet;
                 try
                 {
                     jRet = ApiCmdRet.ACmdRet.jsonToObj(ret);
@@ -147,7 +143,6 @@ namespace MTools
             var dictList = new List<Dictionary<string, object>>();
 
             //Hs数据，数据转换为图表显示数据
-            String arr_json = string.Empty;
             // Each element of ret_hs is an object whose keys are Unix timestamps. Each timestamp
             // maps to an object of board name and raw hash rate.
             foreach (JsonData hsData in ret_hs)
@@ -212,17 +207,16 @@ namespace MTools
                                         Dictionary<string, object> dictHashStats,
                                         int pointIndex)
         {
-            var listSingerName = new List<string>();
             //系列
             Double TotalData = 0;
             foreach (var key in dictHashStats.Keys)
             {
                 if (key == "Time") continue;
-                System.Windows.Forms.DataVisualization.Charting.Series singer_series = ichart.Series.FindByName(key);
-                if (singer_series == null)
+                System.Windows.Forms.DataVisualization.Charting.Series series = ichart.Series.FindByName(key);
+                if (series == null)
                 {
-                    singer_series = ichart.Series.Add(key);
-                    singer_series.XValueType = System.Windows.Forms.DataVisualization.Charting.ChartValueType.DateTime;
+                    series = ichart.Series.Add(key);
+                    series.XValueType = System.Windows.Forms.DataVisualization.Charting.ChartValueType.DateTime;
                 }
                 Double dTmp = 0;
                 // A value that does not parse counts as 0.
@@ -232,34 +226,34 @@ namespace MTools
                 Double ydata = dTmp / (1000 * 1000);
                 ydata = Math.Round(ydata, 2);
                 TotalData += ydata;
-                chat_addPoint(ref ichart, singer_series, dictHashStats["Time"], ydata);
+                chart_addPoint(ref ichart, series, dictHashStats["Time"], ydata);
             }
             //总和计算
             if (TotalData > 0)
             {
-                System.Windows.Forms.DataVisualization.Charting.Series singer_series = ichart.Series.FindByName("Total");
+                System.Windows.Forms.DataVisualization.Charting.Series series = ichart.Series.FindByName("Total");
                 //单线
-                if (singer_series == null)
+                if (series == null)
                 {
-                    singer_series = ichart.Series.Add("Total");
-                    singer_series.XValueType = System.Windows.Forms.DataVisualization.Charting.ChartValueType.DateTime;
+                    series = ichart.Series.Add("Total");
+                    series.XValueType = System.Windows.Forms.DataVisualization.Charting.ChartValueType.DateTime;
                 }
-                chat_addPoint(ref ichart, singer_series, dictHashStats["Time"], TotalData);
+                chart_addPoint(ref ichart, series, dictHashStats["Time"], TotalData);
 
             }
 
 
         }
 
-        private void chat_addPoint( ref Chart ichart,
-                                    System.Windows.Forms.DataVisualization.Charting.Series singer_series,
-                                    object pointX,
-                                    Double ydata)
+        private void chart_addPoint( ref Chart ichart,
+                                     System.Windows.Forms.DataVisualization.Charting.Series series,
+                                     object pointX,
+                                     Double ydata)
         {
 
             //样式  
-            singer_series.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Spline;
-            singer_series.BorderWidth = 2;//设置线宽
+            series.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Spline;
+            series.BorderWidth = 2;//设置线宽
             var chartArea = ichart.ChartAreas[0];
             // The Y axis is pinned at 0, and its maximum only ever grows to fit the largest value
             // added.
@@ -268,7 +262,7 @@ namespace MTools
 
             // pointX must be a boxed DateTime; the cast throws for anything else. updateHashStats
             // always stores one under "Time".
-            singer_series.Points.AddXY((DateTime)pointX, ydata);
+            series.Points.AddXY((DateTime)pointX, ydata);
         }
 
         private void btn_getLog_Click(object sender, EventArgs e)
@@ -320,14 +314,13 @@ namespace MTools
                 {
                     double xMax = hs_chart.ChartAreas[0].AxisX.Maximum;
                     double xMin = hs_chart.ChartAreas[0].AxisX.Minimum;
-                    // The yMin and yMax names hold the current X view edges, not Y values.
-                    double yMin = hs_chart.ChartAreas[0].AxisX.ScaleView.ViewMinimum;
-                    double yMax = hs_chart.ChartAreas[0].AxisX.ScaleView.ViewMaximum;
+                    double viewMin = hs_chart.ChartAreas[0].AxisX.ScaleView.ViewMinimum;
+                    double viewMax = hs_chart.ChartAreas[0].AxisX.ScaleView.ViewMaximum;
                     //扩大显示范围（X轴全长的1/30）
                     double posXStart = (xMax - xMin) / 30;
                     double posXFinish = (xMax - xMin) / 30;
                     //设置显示范围
-                    hs_chart.ChartAreas[0].AxisX.ScaleView.Zoom(yMin - posXStart, yMax + posXFinish);
+                    hs_chart.ChartAreas[0].AxisX.ScaleView.Zoom(viewMin - posXStart, viewMax + posXFinish);
 
                 }
                 //向上滚动
@@ -335,13 +328,13 @@ namespace MTools
                 {
                     double xMax = hs_chart.ChartAreas[0].AxisX.Maximum;
                     double xMin = hs_chart.ChartAreas[0].AxisX.Minimum;
-                    double yMin = hs_chart.ChartAreas[0].AxisX.ScaleView.ViewMinimum;
-                    double yMax = hs_chart.ChartAreas[0].AxisX.ScaleView.ViewMaximum;
+                    double viewMin = hs_chart.ChartAreas[0].AxisX.ScaleView.ViewMinimum;
+                    double viewMax = hs_chart.ChartAreas[0].AxisX.ScaleView.ViewMaximum;
                     //缩小显示范围（X轴全长的1/30）
                     double posXStart = (xMax - xMin) / 30;
                     double posXFinish = (xMax - xMin) / 30;
                     //设置显示范围
-                    hs_chart.ChartAreas[0].AxisX.ScaleView.Zoom(yMin + posXStart, yMax - posXFinish);
+                    hs_chart.ChartAreas[0].AxisX.ScaleView.Zoom(viewMin + posXStart, viewMax - posXFinish);
 
                 }
             }
@@ -612,7 +605,7 @@ namespace MTools
 
         private List<CheckBox> cboxList = new List<CheckBox>();
 
-        DataGridView dgv = new DataGridView();
+        DataGridView dgv;
         string[] hideNames = null;//预先隐藏的列名
 
         private System.ComponentModel.IContainer components = null;
@@ -630,7 +623,7 @@ namespace MTools
             this.Icon = Properties.Resources.X_48;
         }
 
-        private CheckBox aad_vCtrls(int x, int y, int index, Panel panel, string name, string text)
+        private CheckBox add_vCtrls(int x, int y, int index, Panel panel, string name, string text)
         {
             CheckBox colText = new CheckBox();
             colText.Name = name;
@@ -656,7 +649,7 @@ namespace MTools
         private void FormColsVisible_Shown(object sender, EventArgs e)
         {
             //依次取出列标题，生成checkbox添加到resultPanel
-            CheckBox checkBoxArray = new CheckBox();
+            CheckBox colCheckBox;
             for (int i = 0; i < dgv.ColumnCount; i++)
             {
                 // Columns with an empty header get no check box, so they never reach hideList.
@@ -666,16 +659,16 @@ namespace MTools
                 }
                 // The Y position uses the column index, so a skipped column leaves an empty
                 // 30-pixel row.
-                checkBoxArray = aad_vCtrls(5, 2 + 30 * i, i, panelColsVisible,
+                colCheckBox = add_vCtrls(5, 2 + 30 * i, i, panelColsVisible,
                                     dgv.Columns[i].Name, dgv.Columns[i].HeaderText);
-                cboxList.Add(checkBoxArray);
-                checkBoxArray.Checked = true;
+                cboxList.Add(colCheckBox);
+                colCheckBox.Checked = true;
                 // Matching against hideNames uses the column Name, not the header text.
                 foreach (var item in hideNames)
                 {
-                    if (item == checkBoxArray.Name)
+                    if (item == colCheckBox.Name)
                     {
-                        checkBoxArray.Checked = false;
+                        colCheckBox.Checked = false;
                         break;
                     }
                 }
