@@ -165,7 +165,7 @@ namespace MTools
         private bool ModifyRow(DataGridView dataGV, string jsonStr, int rowIndex)
         {
 
-            FreqVoltageJsonTrue jsonTrue = new FreqVoltageJsonTrue();
+            FreqVoltageJsonTrue jsonTrue;
 
            
 
@@ -459,16 +459,16 @@ namespace MTools
                 ApiFreqSet_Thread TH = new ApiFreqSet_Thread();
                 TH.fm = this;
                 TH.curRow = row;
-                TH.freq = tbox_freqAll.Text.ToString();
-                TH.vol = tbox_volAll.Text.ToString();
+                TH.freq = tbox_freqAll.Text;
+                TH.vol = tbox_volAll.Text;
                 TH.api = "/api/FreqVoltageSet";
 
                 //填写要运行的方法
                 TH.note = "设置";
 
-                Thread scanHashThread = new Thread(new ThreadStart(TH.runApi));
-                scanHashThread.IsBackground = true;
-                scanHashThread.Start();
+                Thread apiThread = new Thread(new ThreadStart(TH.runApi));
+                apiThread.IsBackground = true;
+                apiThread.Start();
             }
 
         }
@@ -486,13 +486,13 @@ namespace MTools
                 // The frequency and voltage text is passed along but is never read for the reboot
                 // call, because ApiFreqSet_Thread.runApi puts it into the body of whatever API it
                 // calls.
-                TH.freq = tbox_freqAll.Text.ToString();
-                TH.vol = tbox_volAll.Text.ToString();
+                TH.freq = tbox_freqAll.Text;
+                TH.vol = tbox_volAll.Text;
                 TH.api = "/api/reboot";
                 TH.note = "重启";
-                Thread scanHashThread = new Thread(new ThreadStart(TH.runApi));
-                scanHashThread.IsBackground = true;
-                scanHashThread.Start();
+                Thread apiThread = new Thread(new ThreadStart(TH.runApi));
+                apiThread.IsBackground = true;
+                apiThread.Start();
             }
 
         }
