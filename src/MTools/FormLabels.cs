@@ -67,20 +67,20 @@ namespace MTools
             thrDo.Start(devList);
         }
 
-        private void doLabels(object strList)
+        private void doLabels(object argList)
         {
             // Invoke needs a window handle, and this thread starts from the constructor before
             // ShowDialog creates it, so it waits here until the handle exists.
             while (!this.IsHandleCreated)
             {
             }
-            List<Dictionary<string, object>> devList = (List<Dictionary<string, object>>)strList;
+            List<Dictionary<string, object>> devList = (List<Dictionary<string, object>>)argList;
 
             for (int i = 0; i < devList.Count; i++)
             {
                 // Rows sit 30 px apart below a 30 px top offset, so the row at index 2 is at y =
                 // 90; the labels are 26 px high.
-                labelsCtrlsStruct lablCtrl = aadCtrls(5, 30 + (30 * i), i, this.panelLabels, devList[i]["col_ip"].ToString());
+                labelsCtrlsStruct lablCtrl = addCtrls(5, 30 + (30 * i), i, this.panelLabels, devList[i]["col_ip"].ToString());
                 lablCtrl.id = devList[i]["col_ip"].ToString();
                 // Parameters are paired with devices by position, so varList must have at least as
                 // many entries as urlList.
@@ -155,7 +155,7 @@ namespace MTools
 
         }
 
-        private labelsCtrlsStruct aadCtrls(int x, int y, int index, Panel panel, string text)
+        private labelsCtrlsStruct addCtrls(int x, int y, int index, Panel panel, string text)
         {
             labelsCtrlsStruct labelCtrl = new labelsCtrlsStruct();
             Label labl_ip = new Label();

@@ -63,7 +63,7 @@ namespace MTools {
 		/// </summary>
 		private void FormTypeSet_Shown( object sender, EventArgs e ) {
 			for(int i = 0; i < this.inTypes.Count; i++) {
-				int getIndex = dataGV_TypeSet.Rows.Add();
+				dataGV_TypeSet.Rows.Add();
 				ClsDGV.setCellValue(this, dataGV_TypeSet.Rows[i], "col_model", this.inTypes[i].type);
 				ClsDGV.setCellValue(this, dataGV_TypeSet.Rows[i], "col_username", this.inTypes[i].user);
 				ClsDGV.setCellValue(this, dataGV_TypeSet.Rows[i], "col_password", this.inTypes[i].pswd);

@@ -52,7 +52,7 @@ namespace MTools {
 			for (int i = 0; i < getlist.Count; i++) {
 				// Each device needs "ipAddr" and "filePath" keys. Rows are 30 px apart from y =
 				// 30, so device 2 sits at y = 90.
-				this.upControls = this.aad_UpCtrls(5, 30 + 30*i, i, panelUpgrade, getlist[i]["ipAddr"].ToString());
+				this.upControls = this.add_UpCtrls(5, 30 + 30*i, i, panelUpgrade, getlist[i]["ipAddr"].ToString());
 				this.upControls.ipaddr = getlist[i]["ipAddr"].ToString();
 				this.upControls.upFilePath = getlist[i]["filePath"].ToString();
 				this.upControlsList.Add(this.upControls);
@@ -100,7 +100,7 @@ namespace MTools {
 		/// <summary>
 		/// IP label at x, bar at x + 150, status at x + 260, so x = 5 gives 5, 155 and 265.
 		/// </summary>
-		private upCtrlsStruct aad_UpCtrls( int x, int y, int index, Panel panelUp, string text) {
+		private upCtrlsStruct add_UpCtrls( int x, int y, int index, Panel panelUp, string text) {
 			upCtrlsStruct retCtrls = new upCtrlsStruct();
 
 			Label labl_ip = new Label();
