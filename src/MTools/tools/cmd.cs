@@ -6,12 +6,12 @@ namespace MTools.tools
     class cmd
     {
         /// <summary>
-        /// Only func2 is used. The command is written to cmd.exe's standard input instead of being
-        /// passed as an argument.
+        /// Only runThroughInput is used. The command is written to cmd.exe's standard input instead
+        /// of being passed as an argument.
         /// </summary>
         public static string run(string command)
         {
-            return func2(command); 
+            return runThroughInput(command); 
         }
 
         private static Process init()
@@ -26,7 +26,7 @@ namespace MTools.tools
             return p;
         }
 
-        private static string func1(string command)
+        private static string runAsArgument(string command)
         {
             Process p = init();
             // /c runs the one command and then ends the shell, so no exit is appended here.
@@ -40,7 +40,7 @@ namespace MTools.tools
             return sResult;
         }
 
-        private static string func2(string command)
+        private static string runThroughInput(string command)
         {
             Process p = init();
             p.Start();
@@ -60,7 +60,7 @@ namespace MTools.tools
             return sResult;
         }
 
-        private static string func3(string command)
+        private static string tryRunThroughInput(string command)
         {
             Process p = null;
             string output = String.Empty;
@@ -86,9 +86,9 @@ namespace MTools.tools
             }
             catch (Exception e)
             {
-                Console.WriteLine("Exception Occurred :{0},{1}", e.Message, e.StackTrace.ToString());
-                // Any failure is logged and gives null, whereas func1 and func2 let exceptions
-                // through.
+                Console.WriteLine("Exception Occurred :{0},{1}", e.Message, e.StackTrace);
+                // Any failure is logged and gives null, whereas runAsArgument and runThroughInput let
+                // exceptions through.
                 return null;
             }
         }
