@@ -21,7 +21,7 @@ namespace MTools.ClassComm
             saveFileDialog.FileName = fname; //输入文件名
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                string filename = saveFileDialog.FileName.ToString(); //这里设置文件路径名赋给变量 filename 字符串用于保存文件
+                string filename = saveFileDialog.FileName; //这里设置文件路径名赋给变量 filename 字符串用于保存文件
                 return filename;
             }
             else
